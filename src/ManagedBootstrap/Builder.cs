@@ -11,6 +11,21 @@ namespace ManagedBootstrap
 		#region Singleton setup
 		private static Builder sInstance;
 		/// <summary>
+		/// Called by the host: creates the one builder and hands it every type the loader
+		/// announces.
+		/// </summary>
+		public static void AssemblyStartup()
+		{
+			sInstance = new Builder();
+			AssemblyLoader.Loader loader = AssemblyLoader.Loader.Instance;
+			loader.TypeLoaded += sInstance.HandleActionEntry;
+			loader.TypeLoaded += sInstance.HandleDockableEntry;
+			loader.TypeLoaded += sInstance.HandleActionCreator;
+			loader.TypeLoaded += sInstance.HandleDynamicActionCreator;
+			loader.TypeLoaded += sInstance.Registrar.HandleTypeLoaded;
+		}
+
+		/// <summary>
 		/// Disposes the single instance and drops the reference, so Instance returns null
 		/// afterwards and repeat calls are harmless.
 		/// </summary>
@@ -60,6 +75,21 @@ namespace ManagedBootstrap
 			{
                 ProcessCUIEntry(new ManagedServices.Internal.ManagedCUIActionEntry((ICuiActionCommand)action));
 			}
+		}
+
+		/// <summary>
+		/// Appends the entry to its category's table, creating the table on the category's first
+		/// entry.
+		/// </summary>
+		unsafe private void ProcessCUIEntry( ManagedServices.Internal.ManagedCUIEntry entry )
+		{
+			ActionTablePointer table;
+			if ( false == mCategoryMap.TryGetValue( entry.Category, out table ) )
+			{
+				table = new ActionTablePointer( ManagedBootstrapActionTable.Create( entry.Category ) );
+				mCategoryMap.Add( entry.Category, table );
+			}
+			table.Get()->AddEntry( entry );
 		}
 
         private void ProcessDockableContent( ICuiDockableContent dockableContent )

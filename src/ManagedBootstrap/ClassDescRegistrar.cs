@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 
 using AssemblyLoader;
+using HostApplication;
 using ManagedServices;
 using UiViewModels.Actions;
 
@@ -43,6 +44,14 @@ namespace ManagedBootstrap
         }
 
         #endregion
+
+        private void RegisterClassDescs(ClassDescFactory factory)
+        {
+            foreach (IClassDesc classDesc in factory.CreateClassDescs())
+            {
+                mClassDescList.Add(new ClassDescWrapper(classDesc));
+            }
+        }
 
         /// <summary>
         /// Owns every registered descriptor wrapper until Dispose releases them.
