@@ -1,5 +1,5 @@
 // Stand-in for the host application's UiViewModels.Actions library: the action interfaces that
-// plug-in assemblies implement. Interfaces only, as the bootstrap calls them.
+// plug-in assemblies implement, with the event arguments and access-point name the bootstrap uses.
 using System;
 using System.Collections.Generic;
 
