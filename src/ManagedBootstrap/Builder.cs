@@ -50,10 +50,22 @@ namespace ManagedBootstrap
         {  
 			if ( disposing ) 
             {
+                // Unsubscribing lets neither the loader nor a dynamic creator reach a disposed builder.
+                AssemblyLoader.Loader loader = AssemblyLoader.Loader.Instance;
+                loader.TypeLoaded -= HandleActionEntry;
+                loader.TypeLoaded -= HandleDockableEntry;
+                loader.TypeLoaded -= HandleActionCreator;
+                loader.TypeLoaded -= HandleDynamicActionCreator;
+                foreach (IDynamicActionCreator actionCreator in mDynamicActionCreators)
+                {
+                    actionCreator.ActionItemCreated -= HandleActionItemCreated;
+                }
+                mDynamicActionCreators.Clear();
                 // Nulling the registrar after disposal keeps a second Dispose from disposing its
                 // descriptors again.
                 if (null != mClassDescRegistrar)
                 {
+                    loader.TypeLoaded -= mClassDescRegistrar.HandleTypeLoaded;
                     mClassDescRegistrar.Dispose();
                 }
                 mClassDescRegistrar = null;
@@ -231,9 +243,9 @@ namespace ManagedBootstrap
 			IDynamicActionCreator actionCreator = instance as IDynamicActionCreator;
 			if ( null != actionCreator ) 
             {
-				// The subscription keeps this builder reachable from the creator for as long as
-				// the creator lives.
+				// The subscription keeps this builder reachable from the creator until Dispose.
 				actionCreator.ActionItemCreated += HandleActionItemCreated;
+				mDynamicActionCreators.Add( actionCreator );
 			}
 		}
 		
@@ -245,6 +257,7 @@ namespace ManagedBootstrap
 
         #region Data Members
         private readonly Dictionary<string, ActionTablePointer> mCategoryMap = new Dictionary<string,ActionTablePointer>();
+        private readonly List<IDynamicActionCreator> mDynamicActionCreators = new List<IDynamicActionCreator>();
         private static readonly string InstancePropertyName = "Instance";
 
         //helpers

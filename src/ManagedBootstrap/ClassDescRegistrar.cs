@@ -28,9 +28,8 @@ namespace ManagedBootstrap
             //check if the type is a class description factory
             //if it is, then get its constructor and register the class descriptors
             Type classDescFactoryType = typeof(ClassDescFactory);
-            // IsAssignableFrom also accepts abstract factories; those have no invocable
-            // constructor, so GetConstructor or Invoke decides whether anything is registered.
-            if (classDescFactoryType.IsAssignableFrom(e.LoadedType))
+            // Abstract factories are skipped: even a public constructor of theirs cannot be invoked.
+            if (classDescFactoryType.IsAssignableFrom(e.LoadedType) && false == e.LoadedType.IsAbstract)
             {
                 // Only a public parameterless constructor is looked up; a factory without one is
                 // silently skipped.
