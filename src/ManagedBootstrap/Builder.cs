@@ -170,11 +170,10 @@ namespace ManagedBootstrap
             if ( false == IsConcreteDerivedType( superType, actionType ) )
                 return;
 
-            Type instanceType = e.LoadedType;
-            object instance = GetSingletonInstance( instanceType );
+            object instance = GetSingletonInstance( actionType );
             if ( null == instance ) 
             {
-                instance = ConstructInstance( instanceType );
+                instance = ConstructInstance( actionType );
             }
 
             // The cast guards against a singleton accessor returning an object of an unrelated
@@ -193,11 +192,10 @@ namespace ManagedBootstrap
             if ( false == IsConcreteDerivedType( superType, actionType ) )
                 return;
 
-            Type instanceType = e.LoadedType;
-            object instance = GetSingletonInstance( instanceType );
+            object instance = GetSingletonInstance( actionType );
             if ( null == instance )
             {
-                instance = ConstructInstance( instanceType );
+                instance = ConstructInstance( actionType );
             }
 
             ICuiActionCommand action = instance as ICuiActionCommand;
@@ -214,11 +212,10 @@ namespace ManagedBootstrap
 			if ( false == IsConcreteDerivedType( superType, actionCreatorType ) )
 				return;
 
-			Type instanceType = e.LoadedType;
-			object instance = GetSingletonInstance( instanceType );
+			object instance = GetSingletonInstance( actionCreatorType );
 			if ( null == instance ) 
             {
-				instance = ConstructInstance( instanceType );
+				instance = ConstructInstance( actionCreatorType );
 			}
 			ICuiActionCreator actionCreator = instance as ICuiActionCreator;
 			if ( null != actionCreator ) 
